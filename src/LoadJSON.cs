@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LoadJSON : MonoBehaviour {
+
+	public LoadJSON() {
+	}
+}

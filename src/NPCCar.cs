@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class NPCCar : MonoBehaviour {
+
+	public float remainTime;
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// A negative remainTime means the animation has already fired or is disabled, so it plays
+		// only once.
+		if(remainTime < 0)
+			return;
+		
+		remainTime -= Time.deltaTime;
+		
+		if(remainTime < 0)
+			animation.Play();
+	
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class ThemeData {
+	public int themeNumber;
+	public string name;
+	public string stageName;
+	public int maxStage;
+
+	public ThemeData(int themeNumber, string name, string stageName, int maxStage) {
+		this.themeNumber = themeNumber;
+		this.name = name;
+		this.stageName = stageName;
+		this.maxStage = maxStage;
+	}
+
+	public override string ToString ()
+	{
+		// Leaves out themeNumber and stageName.
+		return "name = " + name + ", maxStage = " + maxStage;
+	}
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class UVAnimation : MonoBehaviour {
+
+	public float scrollSpeedX;
+	public float scrollSpeedY;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		Vector2 offset = new Vector2 (Float2OffsetValue(Time.time * scrollSpeedX), Float2OffsetValue(Time.time * scrollSpeedY));
+		renderer.material.SetTextureOffset ("_MainTex", offset);
+	}
+
+	float Float2OffsetValue(float f) {
+		// Keeps the fractional part: 2.75 gives 0.75 and -1.25 gives -0.25. The offset stays
+		// within (-1, 1) as Time.time grows.
+		return f - (int)f;
+	}
+}
