@@ -48,15 +48,15 @@ public class DFStretchImage : DFImage
 			Rect rtImg = GetDrawRect();
 			GUI.DrawTexture(new Rect(rtImg.x, rtImg.y, 1, 1), textures[0]);
 			GUI.DrawTexture(new Rect(rtImg.x + 1, rtImg.y, rtImg.width - 2, 1), textures[1]);
-			GUI.DrawTexture(new Rect(rtImg.x + rtImg.width - 2, rtImg.y, 1, 1), textures[2]);
+			GUI.DrawTexture(new Rect(rtImg.x + rtImg.width - 1, rtImg.y, 1, 1), textures[2]);
 			GUI.DrawTexture(new Rect(rtImg.x, rtImg.y + 1, 1, rtImg.height - 2), textures[3]);
 			// The centre fills the area inside the one-pixel border, e.g. a 100x40 rect gives a
 			// 98x38 centre.
 			GUI.DrawTexture(new Rect(rtImg.x + 1, rtImg.y + 1, rtImg.width - 2, rtImg.height - 2), textures[4]);
-			GUI.DrawTexture(new Rect(rtImg.x + rtImg.width - 2, rtImg.y + 1, 1, rtImg.height - 2), textures[5]);
-			GUI.DrawTexture(new Rect(rtImg.x, rtImg.y + rtImg.height - 2, 1, 1), textures[6]);
-			GUI.DrawTexture(new Rect(rtImg.x + 1, rtImg.y + rtImg.height - 2, rtImg.width - 2, 1), textures[7]);
-			GUI.DrawTexture(new Rect(rtImg.x + rtImg.width - 2, rtImg.y + rtImg.height - 2, 1, 1), textures[8]);
+			GUI.DrawTexture(new Rect(rtImg.x + rtImg.width - 1, rtImg.y + 1, 1, rtImg.height - 2), textures[5]);
+			GUI.DrawTexture(new Rect(rtImg.x, rtImg.y + rtImg.height - 1, 1, 1), textures[6]);
+			GUI.DrawTexture(new Rect(rtImg.x + 1, rtImg.y + rtImg.height - 1, rtImg.width - 2, 1), textures[7]);
+			GUI.DrawTexture(new Rect(rtImg.x + rtImg.width - 1, rtImg.y + rtImg.height - 1, 1, 1), textures[8]);
 
 			if(showDebug)
 			{

@@ -61,22 +61,28 @@ public class GameGUI : MonoBehaviour {
 
 	public void OnClickSuccessRetry()
 	{
+		GameManager.instance.Retry();
 	}
 
 	public void OnClickSuccessNext()
 	{
+		GameManager.instance.NextStage();
+		SetMode(Page.Game);
 	}
 
 	public void ShowSuccess(int award, int total, int time, int reward, int bonus, int gold)
 	{
+		m_goSuccess.GetComponent<SuccessGUI>().Show(award, total, time, reward, bonus, gold);
 	}
 
 	public void ChangeGearD(bool isDrive)
 	{
+		GameObject.Find("08_GearBG").GetComponent<Gear>().ChangeGear(isDrive);
 	}
 
 	public void ChangeHandlerAngle(float angle)
 	{
+		GameObject.Find("07_Handel").GetComponent<Handler>().ChangeAngle(angle);
 	}
 
 	public void ChangeTime(int ms)
@@ -86,10 +92,12 @@ public class GameGUI : MonoBehaviour {
 
 	public void ChangeStage(int stage)
 	{
+		m_ulbStateValue.text = stage.ToString();
 	}
 
 	void HideAll()
 	{
+		SetMode(Page.Game);
 	}
 	#endregion
 

@@ -137,7 +137,6 @@ public class GarageGUI : MonoBehaviour
 		GameManager.SaveBuyCar(carIndex);
 		ChangeCarBuy(1);
 		
-		GameManager.gold -= garage.car.price;
 		ChangeGold(GameManager.gold);
 		
 		HidePopup();

@@ -24,6 +24,14 @@ public class MainMenu : MonoBehaviour
 		
 	}
 	
+	/// <summary>
+	/// StageBtn sends its stage number here; loads "Stage " plus it, e.g. "Stage 3".
+	/// </summary>
+	void ClickedStageButton(int stage)
+	{
+		Application.LoadLevel("Stage " + stage);
+	}
+	
 	public void StartLoading()
 	{
 		if(null != m_goLoading)

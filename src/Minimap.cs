@@ -77,6 +77,14 @@ public class Minimap : MonoBehaviour {
 		return new Vector2(resultx, resulty);
 	}
 
+	void Start () {
+		Create();
+	}
+
+	void OnGUI () {
+		eMinimap.Draw();
+	}
+
 	// Update is called once per frame
 	void Update () {
 
@@ -128,11 +136,14 @@ public class Minimap : MonoBehaviour {
 
 	public void RemovePlace(string name)
 	{
-		foreach(Place p in placeList)
+		// The marker goes with its Place, keeping listPlace[i] paired with placeList[i].
+		for(int i = 0; i < placeList.Count; i++)
 		{
-			if(p.objectName == name)
+			if(placeList[i].objectName == name)
 			{
-				placeList.Remove(p);
+				placeList.RemoveAt(i);
+				eMinimap.Remove(listPlace[i]);
+				listPlace.RemoveAt(i);
 				break;
 			}
 		}

@@ -37,7 +37,7 @@ public class NGFileManager : MonoBehaviour {
 		string filename = Path.GetFileName(path);
 		print("DownLoad filename = " + filename);
 		
-		string localPath = "file://" + GetDataPath () + "/" + filename;
+		string localPath = LocalPath(path);
 		print ("DownLoad localPath = " + localPath);
 
 		// 파일이 있다면
@@ -49,6 +49,8 @@ public class NGFileManager : MonoBehaviour {
 		else{
 			WWW www = new WWW (path);
 			yield return www;
+			if(www.error == null)
+				SaveFile(www.bytes, localPath);
 			
 			if(function != null){
 				function(www.error);

@@ -41,8 +41,8 @@ public class NGGTime {
 		int w = (int)sizeNum.width;
 		int wc = (int)sizeCol.width;
 		
-		// Minutes above 99 make min / 10 greater than 9; GetTimeTexture then indexes past the
-		// ten-entry array.
+		// Minutes above 99 make min / 10 greater than 9; GetTimeTexture then returns null and the
+		// digit is not drawn.
 		NGG.DrawTextureRatio(layout, new Rect(rect.x, rect.y, rect.width, rect.height), GetTimeTexture(min / 10), false);
 		NGG.DrawTextureRatio(layout, new Rect(rect.x + w, rect.y, rect.width, rect.height), GetTimeTexture(min % 10), false);
 		// rtDrawCol is an offset and size for the colon relative to the digit slot, so the colon
@@ -59,13 +59,13 @@ public class NGGTime {
 	}
 	
 	/// <summary>
-	/// Returns null for negative values, and null textures are not drawn.
+	/// Returns null for values outside 0 to 9, and null textures are not drawn.
 	/// </summary>
 	Texture GetTimeTexture(int t) {
 		
 		Texture txTime = null;
 		
-		if(0 <= t && t <= 10)
+		if(0 <= t && t < 10)
 			txTime = txTimeNums[t];
 		
 		return txTime;

@@ -47,9 +47,7 @@ public class ParkingZoneTrigger : MonoBehaviour
 		if (bSendMessage) {
 			if(IsEnter ()) {
 				if (targetMessage) {					
-					// The message goes to this object's own components. targetMessage only has to
-					// be set.
-					SendMessage("MsgEntered", animationIndex);
+					targetMessage.SendMessage("MsgEntered", animationIndex);
 				}		
 			}
 		}

@@ -1,9 +1,6 @@
 using UnityEngine;
 
 using NG;
-using NG.NGGUI;
-using NG.NGGL;
-using NG.NGME;
 
 /// <summary>
 /// Car button drawn each frame. It shows a frame when selected and a dark mask otherwise, plus a

@@ -208,7 +208,7 @@ public class RankManager
 	{
 		Debug.Log("LapTimeWithNick : " + nick);
 		string url = functionURL + "LapTimeWithNick.aspx?nick=" + nick 
-			+ "&theme=" + theme + "&state=" + stage + "&medals=" + medals + "&lapTime=" + lapTime;
+			+ "&theme=" + theme + "&stage=" + stage + "&medals=" + medals + "&lapTime=" + lapTime;
 		WWW www = new WWW(url); 
 		yield return www;
 
