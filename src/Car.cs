@@ -5,7 +5,7 @@ using UnityEngine;
 /// maxSpeed in drive or maxReverseSpeed backwards in reverse, the brake slows it to rest (and wins
 /// when both are held), and with neither it coasts to rest at friction. It turns turnSpeed degrees
 /// per unit driven at full steer, right for positive steer, so backing up turns it the other way
-/// as a real car does.
+/// as a real car does. Its speed is kept in the rigidbody's velocity, so zeroing that stops the car.
 /// </summary>
 public class Car : MonoBehaviour {
 
@@ -20,7 +20,6 @@ public class Car : MonoBehaviour {
 	bool brake = false;
 	bool drive = true;
 	float steer = 0f;
-	float speed = 0f; // along transform.forward, negative when backing up.
 
 	public void SetAcc(bool acc){
 		this.acc = acc;
@@ -47,6 +46,8 @@ public class Car : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		float dt = Time.deltaTime;
+		// along transform.forward, negative when backing up.
+		float speed = Vector3.Dot(rigidbody.velocity, transform.forward);
 
 		if(brake)
 			speed = Mathf.MoveTowards(speed, 0, brakeForce * dt);
@@ -56,6 +57,7 @@ public class Car : MonoBehaviour {
 			speed = Mathf.MoveTowards(speed, 0, friction * dt);
 
 		transform.Rotate(new Vector3(0, steer * turnSpeed * speed * dt, 0));
-		transform.position += transform.forward * speed * dt;
+		rigidbody.velocity = transform.forward * speed;
+		transform.position += rigidbody.velocity * dt;
 	}
 }

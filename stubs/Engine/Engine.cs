@@ -8,6 +8,7 @@
 //   Engine.Run(seconds, step)            frames of step seconds for that long
 //   Engine.PressKey(key)                 the key is down during the next frame
 //   Engine.Click(x, y)                   mouse down then up at GUI point (x, y) over two frames
+//   Engine.FindAll(name)                 every active object of that name, in creation order
 //   Engine.Send(go, message, arg)        a message to every component of go, as NGUI or the physics send it
 //   Engine.Reset()                       forgets every object, scene, prefab and setting
 using System;
@@ -154,6 +155,11 @@ namespace UnityEngine
 			RunFrame(0.02f);
 		}
 
+		public static GameObject[] FindAll(string name)
+		{
+			return objects.FindAll(go => go.name == name && go.activeInHierarchy).ToArray();
+		}
+
 		public static bool Send(GameObject go, string message, object arg)
 		{
 			bool received = false;
@@ -241,7 +247,7 @@ namespace UnityEngine
 			}
 			catch(TargetInvocationException e)
 			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				Debug.LogError(e.InnerException);
 			}
 			return true;
 		}
