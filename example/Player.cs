@@ -44,8 +44,12 @@ public static class Player
 			Console.WriteLine("no active object " + line.Substring(0, colon));
 			return;
 		}
+		string level = Application.loadedLevelName;
 		Engine.Send(go, message, Argument(message, arg));
 		Engine.RunFrame(Step);
+		// A new scene starts its scripts before the player can touch it.
+		if(level != Application.loadedLevelName)
+			Engine.RunFrame(Step);
 	}
 
 	static object Argument(string message, string arg)

@@ -50,9 +50,11 @@ public static class Scenes
 		return c;
 	}
 
-	static void Services()
+	/// <summary>The ad manager lives on from the first scene that holds it; analytics is in each scene.</summary>
+	static void Services(bool ads = false)
 	{
-		Make("NGAdmob").AddComponent<NGAdmob>().maxTryCount = 5;
+		if(ads)
+			Make("NGAdmob").AddComponent<NGAdmob>().maxTryCount = 5;
 		Make("GoogleAnalytics").AddComponent<GoogleAnalytics>();
 	}
 
@@ -80,7 +82,7 @@ public static class Scenes
 		config.useTestURL = true;
 		config.testURL = "file://Config.txt";
 		config.gameObject.AddComponent<Updater>();
-		Services();
+		Services(true);
 	}
 
 	static void StageBoardPrefab(GameObject go)
@@ -148,7 +150,7 @@ public static class Scenes
 
 	static void Game()
 	{
-		Add<Camera>("Main Camera").gameObject.AddComponent<SmoothFollow>();
+		Add<Camera>("Main Camera").gameObject.AddComponent<SmoothFollow>().wantedDistance = 20f;
 		Camera intro = Add<Camera>("Intro Camera");
 		Add<Camera>("UI Camera").gameObject.layer = UILayer;
 		GameObject root = Make("UI Root Game");
@@ -220,6 +222,6 @@ public static class Scenes
 		Add<ButtonType>("FACEBOOK").m_eButtonType = ButtonType.BUTTONTYPE.FACEBOOK;
 		for(int i = 1; i <= GameManager.stageCount; i++)
 			Add<StageBtn>(i.ToString());
-		Services();
+		Services(true);
 	}
 }

@@ -98,7 +98,7 @@ namespace UnityEngine
 			float d = (float)(rad * 180.0 / Math.PI) % 360f;
 			if(d < 0) d += 360f;
 			if(d > 359.9995f) d = 0;
-			return d;
+			return d + 0f;
 		}
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
