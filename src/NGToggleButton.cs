@@ -55,7 +55,7 @@ public class NGToggleButton : NGButton {
 	public override void DrawMe(bool showLog = false) {
 		
 		if(clicked) {
-			if(NGG.ButtonRatio(layout, GetPosition(), GetPosition(rtArea), texture, true)) {
+			if(NGG.ButtonRatio(NG.NGGUI.LAYOUT.LayoutLT, GetPosition(), GetPosition(rtArea), texture, true)) {
 				// Without a callback, clicks neither flip the state nor do anything else.
 				if(function != null) {
 					// Inside a tab, the callback turns the clicked button back on and the others
@@ -66,7 +66,7 @@ public class NGToggleButton : NGButton {
 			}
 		}
 		else {
-			if(NGG.ButtonRatio(layout, GetPosition(), GetPosition(rtArea), txOff, true)) {
+			if(NGG.ButtonRatio(NG.NGGUI.LAYOUT.LayoutLT, GetPosition(), GetPosition(rtArea), txOff, true)) {
 				if(function != null) {
 					On();
 					function(this);
