@@ -50,7 +50,7 @@ public class WidgetTests
 		NGTab tab = new NGTab(LT, new Rect(100, 100, 300, 50));
 		NGToggleButton[] t = new NGToggleButton[3];
 		for(int i = 0; i < 3; i++)
-			tab.Add(t[i] = new NGToggleButton(LT, new Rect(i * 100, 0, 100, 50), "tab/on", "tab/off"));
+			tab.Add(t[i] = new NGToggleButton(NGGUI.LAYOUT.LayoutRB, new Rect((2 - i) * 100, 0, 100, 50), "tab/on", "tab/off"));
 		Show(() => tab.Draw());
 		Func<string> on = () => string.Concat(t.Select(x => x.IsOn() ? 1 : 0));
 		Assert.Equal("100", on());
