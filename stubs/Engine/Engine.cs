@@ -27,7 +27,6 @@ namespace UnityEngine
 		static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static string pendingLevel;
-		static Action<float> observers;
 
 		public static void Reset()
 		{
@@ -95,9 +94,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A plain watcher the host can hang on each frame's end (the example prints from it).</summary>
-		public static void Observe(Action<float> observer) { observers += observer; }
-
 		public static void RunFrame(float seconds)
 		{
 			Time.frameCount++;
@@ -135,8 +131,6 @@ namespace UnityEngine
 				pendingLevel = null;
 				LoadScene(level);
 			}
-			if(observers != null)
-				observers(seconds);
 		}
 
 		public static void Run(float seconds, float step = 0.02f)
@@ -290,10 +284,7 @@ namespace UnityEngine
 		static bool Step(Coroutine co)
 		{
 			if(!co.routine.MoveNext())
-			{
-				co.done = true;
 				return false;
-			}
 			co.wait = co.routine.Current;
 			if(co.wait is WaitForSeconds)
 				((WaitForSeconds)co.wait).until = Time.time + ((WaitForSeconds)co.wait).seconds;
@@ -427,7 +418,6 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal MonoBehaviour owner;
 		internal object wait;
-		internal bool done;
 
 		internal bool Ready()
 		{
@@ -435,8 +425,6 @@ namespace UnityEngine
 				return Time.time >= ((WaitForSeconds)wait).until;
 			if(wait is WWW)
 				return ((WWW)wait).isDone;
-			if(wait is Coroutine)
-				return ((Coroutine)wait).done;
 			return true;
 		}
 	}

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ImagePosition { ImageLeft, ImageAbove, ImageOnly, TextOnly }
+	public enum ImagePosition { ImageLeft }
 
 	public class GUIStyleState
 	{
@@ -41,7 +41,6 @@ namespace UnityEngine
 		public string text;
 		public Texture texture;
 		public float angle;
-		public int depth;
 	}
 
 	public static class GUI
@@ -53,7 +52,7 @@ namespace UnityEngine
 
 		static Drawn Record(string kind, Rect rect, string text, Texture texture)
 		{
-			Drawn d = new Drawn { kind = kind, text = text, texture = texture, depth = depth, angle = matrix.angle };
+			Drawn d = new Drawn { kind = kind, text = text, texture = texture, angle = matrix.angle };
 			if(groups.Count > 0)
 			{
 				Rect g = groups[groups.Count - 1];

@@ -294,7 +294,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public Matrix4x4 projectionMatrix = Matrix4x4.identity;
-		public int worldResets;
 
 		/// <summary>A camera looking down +z at the origin, one world unit a pixel, screen centre at the origin.</summary>
 		public Vector3 WorldToScreenPoint(Vector3 p)
@@ -303,7 +302,7 @@ namespace UnityEngine
 			return new Vector3(local.x + Screen.width / 2f, local.y + Screen.height / 2f, local.z);
 		}
 
-		public void ResetWorldToCameraMatrix() { worldResets++; }
+		public void ResetWorldToCameraMatrix() { }
 		public void ResetProjectionMatrix() { projectionMatrix = Matrix4x4.identity; }
 	}
 
