@@ -23,6 +23,17 @@ public class GameTests
 	static Transform Car { get { return Player.Find("Player").transform; } }
 	static string Text(string name) { return Player.Find(name).GetComponent<UILabel>().text; }
 
+	/// <summary>What the game prints while it plays the line (OpenURL and Quit print what was asked).</summary>
+	static string Out(string line)
+	{
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter output = new System.IO.StringWriter();
+		System.Console.SetOut(output);
+		Player.Do(line);
+		System.Console.SetOut(console);
+		return output.ToString();
+	}
+
 	static void Park(string message)
 	{
 		for(int i = 0; i < 4; i++)
@@ -50,6 +61,7 @@ public class GameTests
 		Player.Do("StageBoard(Clone)[3]: OnClick");
 		Assert.Equal("Stage 3", Application.loadedLevelName);
 		Menu();
+		Assert.Contains("OpenURL http://www.facebook.com/", Out("UI Root Main: OnClickFacebook"));
 		Player.Do("UI Root Main: OnClickGarage");
 		Assert.Equal("Garage", Application.loadedLevelName);
 	}
@@ -228,6 +240,7 @@ public class GameTests
 		Player.Do("Pause Button: OnClick");
 		Player.Do("Resume: OnClick");
 		Assert.True(Shown("Game"));
+		Assert.Contains("Quit", Out("key Escape"));
 		Player.Do("UI Root Game: OnClickStage");
 		Assert.Equal("Menu", Application.loadedLevelName);
 	}
