@@ -235,9 +235,7 @@ namespace UnityEngine
 			}
 			try
 			{
-				object result = m.Invoke(c, args);
-				if(result is IEnumerator && c is MonoBehaviour)
-					StartCoroutine((MonoBehaviour)c, (IEnumerator)result);
+				m.Invoke(c, args);
 			}
 			catch(TargetInvocationException e)
 			{
@@ -423,8 +421,6 @@ namespace UnityEngine
 		{
 			if(wait is WaitForSeconds)
 				return Time.time >= ((WaitForSeconds)wait).until;
-			if(wait is WWW)
-				return ((WWW)wait).isDone;
 			return true;
 		}
 	}

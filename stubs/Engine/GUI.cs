@@ -35,7 +35,6 @@ namespace UnityEngine
 	/// <summary>One GUI call: rect in screen pixels (groups applied), clip the enclosing group's rect if any.</summary>
 	public class Drawn
 	{
-		public string kind;
 		public Rect rect;
 		public Rect? clip;
 		public string text;
@@ -50,9 +49,9 @@ namespace UnityEngine
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		static List<Rect> groups = new List<Rect>();
 
-		static Drawn Record(string kind, Rect rect, string text, Texture texture)
+		static Drawn Record(Rect rect, string text, Texture texture)
 		{
-			Drawn d = new Drawn { kind = kind, text = text, texture = texture, angle = matrix.angle };
+			Drawn d = new Drawn { text = text, texture = texture, angle = matrix.angle };
 			if(groups.Count > 0)
 			{
 				Rect g = groups[groups.Count - 1];
@@ -64,12 +63,12 @@ namespace UnityEngine
 			return d;
 		}
 
-		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text, null); }
-		public static void DrawTexture(Rect position, Texture image) { Record("DrawTexture", position, null, image); }
+		public static void Label(Rect position, string text, GUIStyle style) { Record(position, text, null); }
+		public static void DrawTexture(Rect position, Texture image) { Record(position, null, image); }
 
 		public static bool Button(Rect position, Texture image, GUIStyle style)
 		{
-			Drawn d = Record("Button", position, null, image);
+			Drawn d = Record(position, null, image);
 			Vector3 m = Input.mousePosition;
 			return Input.GetMouseButtonUp(0) && d.rect.Contains(new Vector2(m.x, Screen.height - m.y));
 		}

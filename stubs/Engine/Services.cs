@@ -189,13 +189,12 @@ namespace UnityEngine
 
 	/// <summary>
 	/// file:// reads the file; http:// does a GET through the proxy that http_proxy names, if any. The request
-	/// completes before the constructor returns.
+	/// completes before the constructor returns, so a coroutine that yields it goes on in the next frame.
 	/// </summary>
 	public class WWW
 	{
 		public string error;
 		public byte[] bytes;
-		public bool isDone = true;
 		public float progress = 1f;
 
 		public WWW(string url)
