@@ -46,7 +46,7 @@ public static class Scenes
 	static T Button<T>(string name, GameObject parent, ButtonType.BUTTONTYPE type) where T : Component
 	{
 		T c = Add<T>(name, parent);
-		c.gameObject.AddComponent<ButtonType>().m_eButtonType = type;
+		(c as ButtonType ?? c.gameObject.AddComponent<ButtonType>()).m_eButtonType = type;
 		return c;
 	}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Single instance kept across scene loads; switches between pages and forwards time calls to
+/// One instance for each stage scene; switches between pages and forwards time calls to
 /// timer.
 /// </summary>
 public class GameGUI : MonoBehaviour {
@@ -104,15 +104,14 @@ public class GameGUI : MonoBehaviour {
 	#region updatable functions
 	void Start()
 	{
-		// The double negation uses Unity's object test, false for destroyed objects. A later copy
-		// destroys itself, leaving the first instance.
+		// The double negation uses Unity's object test, false for destroyed objects. A second copy
+		// in the same scene destroys itself; a scene load destroys the instance with the rest.
 		if(!!_instance)
 		{
 			GameObject.DestroyImmediate(gameObject);
 		}
 		else
 		{
-			GameObject.DontDestroyOnLoad(gameObject);
 			_instance = this;
 		}
 

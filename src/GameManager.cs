@@ -239,7 +239,6 @@ public class GameManager:MonoBehaviour
 		if(_instance) {
 			DestroyImmediate(gameObject);
 		} else {
-			DontDestroyOnLoad(gameObject);
 			_instance = this;
 		}
 		

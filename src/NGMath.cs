@@ -43,8 +43,8 @@ public class NGMath {
 		Debug.Log("Angle180 angle = " + angle);
 		
 		float newAngle = angle;
-		// Wraps into (-180, 180). 190 becomes -170. An input of exactly 180 becomes -180.
-		while(180 <= Mathf.Abs(newAngle))
+		// Wraps into [-180, 180]. 190 becomes -170; 180 and -180 stay as they are.
+		while(180 < Mathf.Abs(newAngle))
 			newAngle -= 360 * Mathf.Sign(newAngle);
 		
 		Debug.Log("Angle180 newAngle = " + newAngle);

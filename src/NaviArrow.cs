@@ -12,13 +12,11 @@ public class NaviArrow : MonoBehaviour {
     public float angleT;
     
     void Start(){
-        // Singleton: a duplicate destroys itself, while the first instance survives scene loads.
+        // Singleton: a duplicate in the same scene destroys itself; a scene load destroys the instance.
         if(_instance) {
         	DestroyImmediate(gameObject);
         }
         else {
-        	DontDestroyOnLoad(gameObject);
-        
         	_instance = this;
         }
         

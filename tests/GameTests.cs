@@ -244,4 +244,32 @@ public class GameTests
 		Player.Do("UI Root Game: OnClickStage");
 		Assert.Equal("Menu", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void BackToTheMenuAndIntoAStageAgainPlaysTheNewStage()
+	{
+		Menu();
+		Player.Do("UI Root Main: OnClickStart");
+		Player.Do("Panel Theme: OnClickSadan");
+		Player.Do("Panel Mode: OnClickParking");
+		Player.Do("StageBoard(Clone)[1]: OnClick");
+		Player.Do("wait 9");
+		Player.Do("UI Root Game: OnClickStage");
+		Assert.False(Shown("UI Root Game"));
+		Assert.DoesNotContain("Error", Out("wait 0.1"));
+		Player.Do("StageBoard(Clone)[1]: OnClick");
+		Player.Do("wait 1");
+		Assert.True(Shown("Intro Camera"));
+		Player.Do("wait 8");
+		Assert.StartsWith("00:00", Text("Timer"));
+		Assert.Equal(Car, NaviArrow.origin);
+		Assert.Equal(Player.Find("Parking zone 1").transform, Player.Find("NaviArrow").GetComponent<NaviArrow>().target);
+		Player.Do("Acc: OnPress true");
+		Player.Do("wait 1");
+		for(int i = 0; i < 3; i++)
+			Player.Do("Player: OnCollisionEnter NPC Car");
+		Assert.DoesNotContain("FACEBOOK", Out("Fail Retry: OnClick"));
+		Assert.Equal(Player.Find("Parking zone 0").transform.position, Car.position);
+		Assert.True(Shown("Heart 3"));
+	}
 }

@@ -17,6 +17,7 @@ public class HelperTests
 		Assert.Equal(270f, NGMath.ContAngle(z, x * -1), 3);
 		Assert.Equal(-170f, NGMath.Angle180(190f));
 		Assert.Equal(170f, NGMath.Angle180(-190f));
+		Assert.Equal(180f, NGMath.Angle180(180f));
 	}
 
 	[Fact]
