@@ -9,7 +9,6 @@ public class DFTouch
 	{
 		Began,
 		Moved,
-		Stationary,
 		Ended
 	}
 
@@ -19,15 +18,10 @@ public class DFTouch
 
 /// <summary>
 /// Touches for the DF widgets, read from the mouse as one touch: there is one while the left button
-/// goes down, is held or comes up this frame, none otherwise. A held button is Moved when the
-/// pointer is elsewhere than in the previous frame, else Stationary.
+/// goes down, is held or comes up this frame, none otherwise. A held button is Moved.
 /// </summary>
 public class DFInput
 {
-	static int frame = -1;
-	static Vector2 position;
-	static Vector2 lastPosition;
-
 	public static int GetCount()
 	{
 		if(Input.GetMouseButtonDown(0) || Input.GetMouseButtonUp(0) || Input.GetMouseButton(0))
@@ -44,20 +38,10 @@ public class DFInput
 		DFTouch touch = new DFTouch();
 		touch.position = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 
-		// Kept once per frame, so several widgets asking in one frame all see the same phase.
-		if(frame != Time.frameCount)
-		{
-			frame = Time.frameCount;
-			lastPosition = position;
-			position = touch.position;
-		}
-
 		if(Input.GetMouseButtonDown(0))
 			touch.phase = DFTouch.TouchPhase.Began;
 		else if(Input.GetMouseButtonUp(0))
 			touch.phase = DFTouch.TouchPhase.Ended;
-		else if(touch.position.x == lastPosition.x && touch.position.y == lastPosition.y)
-			touch.phase = DFTouch.TouchPhase.Stationary;
 		else
 			touch.phase = DFTouch.TouchPhase.Moved;
 

@@ -8,7 +8,6 @@ public enum AdMobAdPlacement { BOTTOM_CENTER }
 
 public static class AdMobAndroid
 {
-	public static string bannerId;
 	public static bool bannerShown;
 	public static bool interstitialReady;
 	public static int interstitialsShown;
@@ -17,7 +16,6 @@ public static class AdMobAndroid
 
 	public static void createBanner(string unitId, AdMobAndroidAd type, AdMobAdPlacement placement)
 	{
-		bannerId = unitId;
 		bannerShown = true;
 		Debug.Log("AdMob banner " + unitId + " " + type + " at " + placement);
 	}

@@ -96,7 +96,6 @@ namespace UnityEngine
 
 		public static void RunFrame(float seconds)
 		{
-			Time.frameCount++;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach(MonoBehaviour mb in Live())

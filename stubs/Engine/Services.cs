@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static float deltaTime;
 		public static float time;
 		public static float timeScale = 1f;
-		public static int frameCount;
 	}
 
 	public static class Debug
@@ -239,16 +238,15 @@ namespace UnityEngine
 	{
 		/// <summary>The downloaded bytes, when it came from a WWW.</summary>
 		public byte[] bytes;
-		public Color[] pixels;
 
 		public Texture2D(int width, int height)
 		{
 			this.width = width;
 			this.height = height;
-			pixels = new Color[width * height];
 		}
 
-		public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
+		/// <summary>Nothing is rendered here, so the pixels are not kept.</summary>
+		public void SetPixel(int x, int y, Color color) { }
 		public void Apply() { }
 	}
 
