@@ -63,6 +63,8 @@ public class AssetBundleManager : MonoBehaviour {
             else
             {
                 print("LoadAssetBundle : url " + url);
+                if (bundle)
+                    bundle.Unload(false);
                 bundle = download.assetBundle;
                 SendMessage("Loaded", true);
                 Debug.Log("LoadAssetBundle bundle: " + bundle);
@@ -71,7 +73,10 @@ public class AssetBundleManager : MonoBehaviour {
                 print("LoadAssetBundle : sceneName " + sceneName);
             }
         }
-        SendMessage("Loaded", false);
+        else
+        {
+            SendMessage("Loaded", true);
+        }
     }
 
     public IEnumerator DownloadScenes(string sceneName, delegateDownLoaded function)

@@ -77,7 +77,7 @@ public class Config : MonoBehaviour {
 	}
 	
 	private static void Parsing(string text){
-		string current = string.Empty;
+		string current = null;
 		string comment = "#";
 		
 		string[] pair = null;
@@ -108,7 +108,7 @@ public class Config : MonoBehaviour {
 				sectionPair.Key = pair [0];
 				if(pair.Length > 1){value = pair [1];}
 				
-				keyPairs.Add (sectionPair, value);
+				keyPairs[sectionPair] = value;
 				
 				print (string.Format("[{0}] {1} : {2}", sectionPair.Section, sectionPair.Key, value));
 			}

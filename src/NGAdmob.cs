@@ -30,7 +30,7 @@ public class NGAdmob : MonoBehaviour{
 			return;
 		}
 
-		AdMobAndroid.createBanner(id, AdMobAndroidAd.BANNER, AdMobAdPlacement.BOTTOM_CENTER);
+		AdMobAndroid.createBanner(id, AdMobAndroidAd.BANNER, _instance.adPosition);
 	}
 
 	public static void Show(){

@@ -102,6 +102,8 @@ public class NGFileManager : MonoBehaviour {
 			}
 			else{
 				print ("LoadAssetBundle : url " + url);
+				if(bundle)
+					bundle.Unload(false);
 				bundle = download.assetBundle;
 				SendMessage("Loaded", true);
 				
@@ -111,8 +113,9 @@ public class NGFileManager : MonoBehaviour {
 				print ("LoadAssetBundle : sceneName " + sceneName);
 			}
 		}
-		
-		SendMessage("Loaded", false);
+		else{
+			SendMessage("Loaded", true);
+		}
 	}
 	
 	public IEnumerator DownloadScenes(string sceneName, delegateDownLoaded function){

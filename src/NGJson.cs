@@ -26,7 +26,7 @@ public class NGJson {
 			// A quoted value returns the text between its first two quotes. A value starting with
 			// a bare comma makes d2[0] empty and throws here.
 			if(d2[0][0] == '\"') {
-				string[] d3 = d2[0].Split('\"');
+				string[] d3 = d[1].Split('\"');
 				d2[0] = d3[1];
 			}
 			

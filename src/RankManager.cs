@@ -188,7 +188,7 @@ public class RankManager
 	public IEnumerator GetTotalDataWithNick(string nick, delegateResultCreateID function)
 	{
 		Debug.Log("GetTotalDataWithNick : " + nick);
-		string url = functionURL + "GetTotalDataWithNick.aspx?nick=" + nick;
+		string url = functionURL + "GetTotalDataWithNick.aspx?nick=" + WWW.EscapeURL(nick);
 		WWW www = new WWW(url); 
 		yield return www;
 
@@ -207,7 +207,7 @@ public class RankManager
 	public IEnumerator LapTimeWithNick(string nick, int theme, int stage, int medals, int lapTime, delegateResultCreateID function)
 	{
 		Debug.Log("LapTimeWithNick : " + nick);
-		string url = functionURL + "LapTimeWithNick.aspx?nick=" + nick 
+		string url = functionURL + "LapTimeWithNick.aspx?nick=" + WWW.EscapeURL(nick) 
 			+ "&theme=" + theme + "&stage=" + stage + "&medals=" + medals + "&lapTime=" + lapTime;
 		WWW www = new WWW(url); 
 		yield return www;
@@ -227,7 +227,7 @@ public class RankManager
 	public IEnumerator CreateID(string id, string nick, delegateResultCreateID function)
     {
         Debug.Log("CreateID : " + id);
-        string url = functionURL + "CreateID.aspx?id=" + id + "&nick=" + nick;
+        string url = functionURL + "CreateID.aspx?id=" + WWW.EscapeURL(id) + "&nick=" + WWW.EscapeURL(nick);
         WWW www = new WWW(url); 
         yield return www;
 
@@ -245,7 +245,7 @@ public class RankManager
 
 	public IEnumerator LapTime(int theme, int stage, int medals, int lapTime, delegateResultLapTime funcResultLapTime)
     {
-        string url = functionURL + "LapTimeWithNick.aspx?nick=" + PlayerPrefs.GetString("Nick") 
+        string url = functionURL + "LapTimeWithNick.aspx?nick=" + WWW.EscapeURL(PlayerPrefs.GetString("Nick")) 
 			+ "&theme=" + theme + "&stage=" + stage + "&medals=" + medals + "&lapTime=" + lapTime;
 		Debug.Log("LapTime:url = " + url);
 
@@ -274,7 +274,7 @@ public class RankManager
     {
 		Debug.Log("GetRankWithNick : " + nick);
 		
-		string url = functionURL + "GetRankWithNick.aspx?nick=" + nick;
+		string url = functionURL + "GetRankWithNick.aspx?nick=" + WWW.EscapeURL(nick);
 		WWW www = new WWW(url); 
 		yield return www;
 		
@@ -364,6 +364,8 @@ public class RankManager
 			if( www.text.ToString().CompareTo("{ \"rank\": 0, \"nick\": \"error\" }") == 0 )
             {
                 Debug.LogError("GetTopRank : error");
+                funcRankData(null);
+                yield break;
             }
             else
             {

@@ -23,9 +23,9 @@ public class HelperTests
 	[Fact]
 	public void JsonReadsEachRecordsValues()
 	{
-		NGJson j = new NGJson("[{\"name\": \"Bus\", \"price\": 300},\n{\"name\": \"Taxi\", \"price\": 150}]");
+		NGJson j = new NGJson("[{\"name\": \"Bus, red\", \"price\": 300},\n{\"name\": \"Taxi\", \"price\": 150}]");
 		Assert.Equal(2, j.GetCount());
-		Assert.Equal("Bus", j.GetData(0, "name"));
+		Assert.Equal("Bus, red", j.GetData(0, "name"));
 		Assert.Equal("150", j.GetData(1, "price"));
 		Assert.Equal("", j.GetData(1, "speed"));
 	}

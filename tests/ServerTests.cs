@@ -43,16 +43,16 @@ public class ServerTests
 		MonoBehaviour host = new GameObject("Rank").AddComponent<MonoBehaviour>();
 		RankManager rm = RankManager.Instance;
 		Func<List<RankData>, string> ranks = l => string.Join(",", l.Select(d => d.rank + d.id + d.medals + "/" + d.totalLapTime));
-		foreach(string nick in new[] { "Ann", "Bob" })
+		foreach(string nick in new[] { "Ann&Co", "Bob" })
 			Assert.Equal("0", Wait<string>(f => host.StartCoroutine(rm.CreateAccount(nick, "pw", f.Invoke))));
 		Assert.Equal("0", Wait<string>(f => host.StartCoroutine(rm.Login("Bob", "pw", f.Invoke))));
-		Assert.Equal("0", Wait<string>(f => host.StartCoroutine(rm.LapTimeWithNick("Ann", 1, 1, 2, 50, f.Invoke))));
+		Assert.Equal("0", Wait<string>(f => host.StartCoroutine(rm.LapTimeWithNick("Ann&Co", 1, 1, 2, 50, f.Invoke))));
 		Assert.Equal("0", Wait<string>(f => host.StartCoroutine(rm.LapTimeWithNick("Bob", 1, 3, 3, 40, f.Invoke))));
-		Assert.Equal("1Bob3/40,2Ann2/50", ranks(Wait<List<RankData>>(f => host.StartCoroutine(rm.GetTopRank(1, f.Invoke)))));
-		Assert.Equal("1Bob3/40,2Ann2/50", ranks(Wait<List<RankData>>(f => host.StartCoroutine(rm.GetRankWithNick("Ann", f.Invoke)))));
+		Assert.Equal("1Bob3/40,2Ann&Co2/50", ranks(Wait<List<RankData>>(f => host.StartCoroutine(rm.GetTopRank(1, f.Invoke)))));
+		Assert.Equal("1Bob3/40,2Ann&Co2/50", ranks(Wait<List<RankData>>(f => host.StartCoroutine(rm.GetRankWithNick("Ann&Co", f.Invoke)))));
 		Assert.Equal(2, rm.GetTotalUser());
 		List<StageRankData> stages = Wait<List<StageRankData>>(f => host.StartCoroutine(rm.GetStageRank(1, f.Invoke)));
-		Assert.Equal("1Ann50,20,3Bob40,40", string.Join(",", stages.Take(4).Select(d => d.stage + d.id + d.lapTime)));
+		Assert.Equal("1Ann&Co50,20,3Bob40,40", string.Join(",", stages.Take(4).Select(d => d.stage + d.id + d.lapTime)));
 		Assert.Equal(30, stages.Count);
 		Assert.Null(Wait<List<RankData>>(f => host.StartCoroutine(rm.GetRankWithNick("Nobody", f.Invoke))));
 	}
@@ -92,7 +92,9 @@ public class ServerTests
 			Receiver r = ((MonoBehaviour)m).gameObject.AddComponent<Receiver>();
 			m.StartCoroutine(m.LoadAssetBundle(name));
 			Engine.RunFrame(0.02f);
-			Assert.Equal(new[] { true, false }, r.loaded);
+			m.StartCoroutine(m.LoadAssetBundle(name));
+			Engine.RunFrame(0.02f);
+			Assert.Equal(new[] { true, true }, r.loaded);
 			m.Delete(name);
 			Assert.False(m.ExistFile(name + ".unity3d"));
 		}

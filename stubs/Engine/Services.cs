@@ -253,6 +253,8 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		public byte[] bytes;
+
+		public void Unload(bool unloadAllLoadedObjects) { bytes = null; }
 	}
 
 	public class Material : Object
