@@ -150,7 +150,7 @@ public static class Scenes
 
 	static void Game()
 	{
-		Add<Camera>("Main Camera").gameObject.AddComponent<SmoothFollow>().wantedDistance = 20f;
+		Add<Camera>("Main Camera").gameObject.AddComponent<SmoothFollow>();
 		Camera intro = Add<Camera>("Intro Camera");
 		Add<Camera>("UI Camera").gameObject.layer = UILayer;
 		GameObject root = Make("UI Root Game");

@@ -109,6 +109,7 @@ public class GameGUI : MonoBehaviour {
 		if(!!_instance)
 		{
 			GameObject.DestroyImmediate(gameObject);
+			return;
 		}
 		else
 		{

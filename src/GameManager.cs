@@ -238,6 +238,7 @@ public class GameManager:MonoBehaviour
 	{
 		if(_instance) {
 			DestroyImmediate(gameObject);
+			return;
 		} else {
 			_instance = this;
 		}

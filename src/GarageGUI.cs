@@ -69,8 +69,8 @@ public class GarageGUI : MonoBehaviour
 	/// Shows one decimal, truncated rather than rounded: 1.57 shows "x 1.5".
 	/// </summary>
 	public void ChangeBonus(float bonus){
-		int inertger = (int)(bonus);
-		int decimals = (int)((bonus-inertger)*10);
+		int inertger = (int)(decimal)bonus;
+		int decimals = (int)(((decimal)bonus-inertger)*10);
 		carBonus.text = string.Format("x {0}.{1:0}", inertger, decimals);
 	}
 	

@@ -17,7 +17,7 @@ public class Handler : MonoBehaviour {
 	
 	public void ChangeAngle(float angle){
 		this.angle = angle;
-		transform.eulerAngles = Vector3.zero;
+		transform.eulerAngles = new Vector3(0, 0, angle);
 		// Steer value is -angle/360, so 180 degrees gives -0.5.
 		SetSteer(-angle/360f);
 	}

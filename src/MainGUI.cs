@@ -103,7 +103,8 @@ public class MainGUI : PanelGUI {
 	
 	// Use this for initialization
 	void Start () {
-		GameManager.SaveGold(1000000);
+		if(GameManager.LoadGold() == 0)
+			GameManager.SaveGold(1000000);
 		
 		GameManager.gold = GameManager.LoadGold();
 		HidePopup();

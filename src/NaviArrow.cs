@@ -15,6 +15,7 @@ public class NaviArrow : MonoBehaviour {
         // Singleton: a duplicate in the same scene destroys itself; a scene load destroys the instance.
         if(_instance) {
         	DestroyImmediate(gameObject);
+        	return;
         }
         else {
         	_instance = this;

@@ -59,7 +59,8 @@ public class ParkingZoneTrigger : MonoBehaviour
 	{
 		if (!enable) return;
 
-		if (other.gameObject.CompareTag("Player")) {
+		// Stops at zero, so exits after Restart or Enable never make the count negative.
+		if (other.gameObject.CompareTag("Player") && enteredColliderCount > 0) {
 			enteredColliderCount --;
 		}
 

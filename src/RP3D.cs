@@ -16,7 +16,7 @@ public class RP3D  {
 										150, 180, 180, 30, 180, 120, 120, 180, 120, 180,
 										120, 180, 150, 180, 240, 300, 180, 240, 300, 240};
 
-	static int carIndex = 1;
+	static int carIndex = GetCarIndex();
 	public static int GetCarIndex() {
 		
 		// A missing key reads as 0, so it falls back to car 1.
@@ -29,7 +29,7 @@ public class RP3D  {
 
 	public static void ChangeCar(int index) {
 		PlayerPrefs.SetInt("SelectedCar", index);
-		// GetCarName reads this cached value, not PlayerPrefs. Until ChangeCar runs it stays 1.
+		// GetCarName reads this cached value, not PlayerPrefs. It starts as the saved choice.
 		carIndex = index;
 	}
 

@@ -9,8 +9,12 @@ public class RenderQueueController : MonoBehaviour {
 	public void ChangeTarget(GameObject obj) {
 		target = obj;
         // Draws relative to the target's first child renderer: a queue of 3000 with order 1 gives
-        // 3001.
-        renderer.material.renderQueue = target.GetComponentInChildren<Renderer>().material.renderQueue + order;
+        // 3001. Without its own renderer, this object's child renderers take it, as in Start.
+        int queue = target.GetComponentInChildren<Renderer>().material.renderQueue + order;
+        Renderer[] renderers = renderer ? new Renderer[] { renderer } : GetComponentsInChildren<Renderer>();
+        foreach (Renderer r in renderers) {
+            r.material.renderQueue = queue;
+        }
     }
 
 	// Use this for initialization

@@ -115,7 +115,7 @@ public class SmoothFollow : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () { 
-		
+		wantedDistance = distance;
 
 	}
 	

@@ -106,11 +106,13 @@ public class GameTests
 		Player.Do("UI Root Garage: OnClickPrevious");
 		Player.Do("UI Root Garage: OnClickNext");
 		Assert.Equal("Classic", Text("Car Name"));
+		Assert.Equal("x 1.4", Text("Car Bonus"));
 		Player.Do("UI Root Garage: OnClickBuyCar");
 		Assert.True(Shown("Popup Not Enough"));
 		Player.Do("UI Root Garage: OnClickTheme");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.True(Shown("Panel Theme"));
+		Assert.Equal(gold - 400000, GameManager.gold);
 		Assert.Equal(2, GameManager.LoadCarIndex());
 	}
 

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Loader;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +38,9 @@ public class HelperTests
 		Assert.Equal(1, RP3D.GetCarIndex());
 		RP3D.ChangeCar(3);
 		Assert.Equal(3, RP3D.GetCarIndex());
+		// the game starts again: its scripts load anew and take the saved choice
+		Assembly game = new AssemblyLoadContext("restart", true).LoadFromAssemblyPath(typeof(RP3D).Assembly.Location);
+		Assert.Equal("DorvotroCar3", game.GetType("RP3D").GetMethod("GetCarName").Invoke(null, null));
 		Car car = new GameObject("DorvotroCar3").AddComponent<Car>();
 		Assert.Same(car, RP3D.GetDorvotroCar());
 		RP3D.ChangeCar(1);

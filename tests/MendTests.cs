@@ -19,6 +19,8 @@ public class MendTests
 		Assert.Equal("3 02:03:45 500 + 100 600 trophy_excellent_001", string.Join(" ", s.lbTotal.text, s.lbTime.text, s.lbReward.text, s.lbBonus.text, s.lbGold.text, s.spTrophy.spriteName));
 		gui.ChangeGearD(false);
 		gui.ChangeHandlerAngle(-180);
+		Transform wheel = Player.Find("07_Handel").transform;
+		Assert.Equal(180f, wheel.eulerAngles.z, 3);
 		Assert.Equal("gear_R_001", Player.Find("08_GearBG").GetComponent<UISprite>().spriteName);
 		Transform car = Player.Find("Player").transform;
 		Vector3 start = car.position;
@@ -27,6 +29,10 @@ public class MendTests
 		// In reverse with the wheel turned right, the car backs up and its nose swings left.
 		Assert.True(car.position.z < start.z);
 		Assert.InRange(car.eulerAngles.y, 300, 359);
+		// the released wheel has wound back, so the car goes on straight
+		float heading = car.eulerAngles.y;
+		Engine.Run(0.5f);
+		Assert.Equal(heading, car.eulerAngles.y, 3);
 	}
 
 	[Fact]

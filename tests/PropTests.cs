@@ -76,6 +76,11 @@ public class PropTests
 			Engine.Send(zone.gameObject, "OnTriggerEnter", Col("Player"));
 		}
 		Assert.Equal(new[] { "C_stage2_mod" }, gate.played);
+		// restarted with the car inside: its exits leave the count at zero, so it counts the next entry
+		zone.Restart();
+		for(int i = 0; i < 8; i++)
+			Engine.Send(zone.gameObject, i < 4 ? "OnTriggerExit" : "OnTriggerEnter", Col("Player"));
+		Assert.Equal(2, gate.played.Count);
 	}
 
 	[Fact]
@@ -136,10 +141,15 @@ public class PropTests
 		RenderQueueController queue = glass.gameObject.AddComponent<RenderQueueController>();
 		queue.target = car;
 		queue.order = 1;
+		GameObject lights = new GameObject("Lights");
+		Renderer bulb = Rend("Bulb");
+		bulb.transform.parent = lights.transform;
+		lights.AddComponent<RenderQueueController>().target = car;
 		Engine.Run(3f, 0.1f);
 		Assert.Equal(0.5f, water.material.textureOffsets["_MainTex"].x, 3);
 		Assert.Equal(-0.5f, water.material.textureOffsets["_MainTex"].y, 3);
 		Assert.Equal(3001, glass.material.renderQueue);
+		Assert.Equal(3000, bulb.material.renderQueue);
 	}
 
 	[Fact]
